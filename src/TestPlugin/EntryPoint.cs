@@ -5,7 +5,6 @@ using Plugin.Extensions;
 using Resto.Front.Api;
 using Resto.Front.Api.Attributes;
 using Resto.Front.Api.Attributes.JetBrains;
-using Sentry.Serilog;
 using Serilog;
 
 

@@ -1,7 +1,6 @@
 using System;
 using Serilog.Core;
 using Serilog.Events;
-using Serilog.Formatting;
 using Resto.Front.Api;
 
 namespace Plugin.LogEventSinks {
